@@ -1,0 +1,68 @@
+using System;
+using System.Net;
+using System.Runtime.CompilerServices;
+using System.Text;
+using System.Threading;
+using SEOTool;
+
+namespace SEOTool
+{
+	public class GetLongKeywords
+	{
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public string GetLastKeyword(int BaiduWait)
+		{
+			string text = "";
+			for (int i = 0; i < ArrayClass.BaiduGate.Length; i++)
+			{
+				string html = this.GetString(ArrayClass.BaiduGate[i, 0]);
+				// The separator is appended after every value, including empty ones.
+				text = text + this.ExtractQuotedValue(html) + "¸ôÊÓ";
+				Thread.Sleep(100);
+			}
+			return text;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public string ExtractQuotedValue(string html)
+		{
+			string[] array = html.Split(new char[]
+			{
+				'\''
+			});
+			string result;
+			if (array.Length == 3)
+			{
+				result = array[1];
+			}
+			else
+			{
+				result = "";
+			}
+			return result;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public string GetString(string strUrl)
+		{
+			try
+			{
+				WebClient webClient = new WebClient();
+				byte[] bytes = webClient.DownloadData(strUrl);
+				// Pages are decoded as UTF-8 here, unlike the gb2312 decoding in CollectThread.
+				strUrl = Encoding.GetEncoding("utf-8").GetString(bytes);
+			}
+			catch
+			{
+			}
+			return strUrl;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public string Getlongkey(string searchkey)
+		{
+			string result = "";
+			return result;
+		}
+	}
+}
