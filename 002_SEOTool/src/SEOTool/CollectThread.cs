@@ -234,7 +234,7 @@ namespace SEOTool
 					if (ArrayClass.MustHave.IndexOf("||") > -1)
 					{
 						bool flag = true;
-						foreach (string value2 in Regex.Split(ArrayClass.MustHave, "||", RegexOptions.IgnoreCase))
+						foreach (string value2 in Regex.Split(ArrayClass.MustHave, "\\|\\|", RegexOptions.IgnoreCase))
 						{
 							if (addkeyword.IndexOf(value2) < 0)
 							{
@@ -303,7 +303,7 @@ namespace SEOTool
 			string @string = this.GetString("http://news.soso.com/newssearch.q?w=" + this.UrlEncode(keyword));
 			if (@string.IndexOf("zoom:1;float:right") > 0)
 			{
-				MatchCollection matchCollection = Regex.Matches(@string, "[0-9]{2,100}¸ö×ÊÁÏ", RegexOptions.IgnoreCase);
+				MatchCollection matchCollection = Regex.Matches(@string, "([0-9]{2,100})个资料", RegexOptions.IgnoreCase);
 				int num = 1;
 				foreach (object obj in matchCollection)
 				{

@@ -62,6 +62,21 @@ namespace SEOTool
 		public string Getlongkey(string searchkey)
 		{
 			string result = "";
+			for (int i = 0; i < ArrayClass.BaiduGate.Length; i++)
+			{
+				string value = this.ExtractQuotedValue(this.GetString(ArrayClass.BaiduGate[i, 0] + new CollectThread().UrlEncodeUtf8(searchkey)));
+				// Each value that is not empty takes the first unused LongKey row.
+				for (int j = 0; j < 10000 && value != ""; j++)
+				{
+					if (ArrayClass.LongKey[j, 0] != "1")
+					{
+						ArrayClass.LongKey[j, 0] = "1";
+						ArrayClass.LongKey[j, 1] = value;
+						break;
+					}
+				}
+				result = result + value + "¸ôÊÓ";
+			}
 			return result;
 		}
 	}

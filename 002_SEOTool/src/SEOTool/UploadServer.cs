@@ -43,9 +43,6 @@ namespace SEOTool
 					stringBuilder.Append("update=" + text);
 					byte[] bytes = Encoding.GetEncoding("gb2312").GetBytes(stringBuilder.ToString());
 					webClient.Headers.Add("Content-Type", "application/x-www-form-urlencoded");
-					// Content-Length is the gb2312 byte count, which differs from the character
-					// count for non-ASCII keywords.
-					webClient.Headers.Add("Content-Length", bytes.Length.ToString());
 					webClient.UploadData("http://www.keywordhub.example/dou/update.php", "POST", bytes);
 				}
 				catch
@@ -75,7 +72,6 @@ namespace SEOTool
 					stringBuilder.Append("update=" + text);
 					byte[] bytes = Encoding.GetEncoding("gb2312").GetBytes(stringBuilder.ToString());
 					webClient.Headers.Add("Content-Type", "application/x-www-form-urlencoded");
-					webClient.Headers.Add("Content-Length", bytes.Length.ToString());
 					webClient.UploadData("http://www.keywordhub.example/dou/longupdate.php", "POST", bytes);
 				}
 				catch
