@@ -31,8 +31,9 @@ namespace WebStandIn
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void Main(string[] args)
 		{
-			StandIn.Start(args.Length > 0 ? int.Parse(args[0]) : 18080);
-			Console.WriteLine("Listening on port " + (args.Length > 0 ? args[0] : "18080"));
+			int port = args.Length > 0 ? int.Parse(args[0]) : 18080;
+			StandIn.Start(port);
+			Console.WriteLine("Listening on port " + port);
 			Thread.Sleep(Timeout.Infinite);
 		}
 
@@ -77,11 +78,12 @@ namespace WebStandIn
 			}
 			else if (url.Host == "news.soso.com" && url.AbsolutePath == "/newssearch.q")
 			{
+				int length = (HttpUtility.ParseQueryString(query, Encoding.Default)["w"] ?? "").Length;
 				page = "<div style=\"zoom:1;float:right\">\n";
 				for (int day = 1; day <= 10; day++)
 				{
 					// The last day gives the day index; the last seven add up to the week.
-					page += "<p>" + (day * 10 + (HttpUtility.ParseQueryString(query, Encoding.Default)["w"] ?? "").Length) + "个资料</p>\n";
+					page += "<p>" + (day * 10 + length) + "个资料</p>\n";
 				}
 			}
 			else if (url.Host == "suggestion.baidu.com" && url.AbsolutePath == "/su")
