@@ -91,7 +91,7 @@ namespace Tests
 			CollectThread collect = new CollectThread();
 			collect.SosoIndex("ab");
 			Assert.Equal(102, collect.Sosodayindex);
-			Assert.Equal(504, collect.Sosoweekday);
+			Assert.Equal(504, collect.Sosoweekindex);
 		}
 
 		[Fact]

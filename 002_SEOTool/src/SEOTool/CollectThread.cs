@@ -4,7 +4,6 @@ using System.Runtime.CompilerServices;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
-using SEOTool;
 
 namespace SEOTool
 {
@@ -22,20 +21,19 @@ namespace SEOTool
 			{
 				// The keyword is escaped from the system default code page bytes before the
 				// request.
-				string @string = this.GetString("http://www.baidu.com/s?wd=" + this.UrlEncode(ArrayClass.WebPage[i, 2]));
-				string text2 = "http://www.baidu.com/s?wd=" + ArrayClass.WebPage[i, 2] + "&rn=100";
+				string html = this.GetString("http://www.baidu.com/s?wd=" + this.UrlEncode(ArrayClass.WebPage[i, 2]));
+				string searchUrl = "http://www.baidu.com/s?wd=" + ArrayClass.WebPage[i, 2] + "&rn=100";
 				MatchCollection matchCollection;
-				if (@string.IndexOf("noresult_part1_container") > -1)
+				if (html.IndexOf("noresult_part1_container") > -1)
 				{
-					matchCollection = Regex.Matches(@string, "ìPager.ShowText\\('\\d+'[^hH]+[hH][tT][tT][pP]://(.*?)\\s'", RegexOptions.IgnoreCase);
+					matchCollection = Regex.Matches(html, "ìPager.ShowText\\('\\d+'[^hH]+[hH][tT][tT][pP]://(.*?)\\s'", RegexOptions.IgnoreCase);
 				}
 				else
 				{
-					matchCollection = Regex.Matches(@string, StringTable.c.Ygi2Fh0hm(182), RegexOptions.IgnoreCase);
+					matchCollection = Regex.Matches(html, StringTable.c.Ygi2Fh0hm(182), RegexOptions.IgnoreCase);
 				}
-				foreach (object obj in matchCollection)
+				foreach (Match match in matchCollection)
 				{
-					Match match = (Match)obj;
 					// Each match overwrites column 10, so only the last match is kept.
 					ArrayClass.WebPage[i, 10] = match.Groups[1].Value.Replace("<span class=\\\"j_invalid_highlight\\\">", "").Replace("</span>", "");
 				}
@@ -45,52 +43,48 @@ namespace SEOTool
 				}
 				if (!isKeyWordGroup)
 				{
-					if (@string.IndexOf("wordlist") > 0)
+					if (html.IndexOf("wordlist") > 0)
 					{
-						foreach (object obj2 in Regex.Matches(@string, "(.*?)[sS]+", RegexOptions.IgnoreCase))
+						foreach (Match match in Regex.Matches(html, "(.*?)[sS]+", RegexOptions.IgnoreCase))
 						{
-							Match match2 = (Match)obj2;
-							this.AddKeyWord(match2.Groups[1].Value, "doucet");
+							this.AddKeyWord(match.Groups[1].Value, "doucet");
 						}
 					}
 				}
 				// num is not reset before the second counting block, so when both markers appear,
 				// column 5 also includes the first block's matches.
 				int num = 0;
-				if (@string.IndexOf("'results'") > 0)
+				if (html.IndexOf("'results'") > 0)
 				{
-					foreach (object obj3 in Regex.Matches(@string, ">ÅÅÅÄÚËROW ><TABLE cellspacing=.0. cellpadding=.0. bgcolor=[[]#0000cc[]][> ]+<TBODY>", RegexOptions.IgnoreCase))
+					foreach (Match match in Regex.Matches(html, ">ÅÅÅÄÚËROW ><TABLE cellspacing=.0. cellpadding=.0. bgcolor=[[]#0000cc[]][> ]+<TBODY>", RegexOptions.IgnoreCase))
 					{
-						Match match3 = (Match)obj3;
 						num++;
 					}
 					// Integer division, so 7 matches store 3.
 					ArrayClass.WebPage[i, 5] = (num / 2).ToString();
 				}
-				if (@string.IndexOf("class=\"caption\"") > 0)
+				if (html.IndexOf("class=\"caption\"") > 0)
 				{
-					foreach (object obj4 in Regex.Matches(@string, "[sS]+", RegexOptions.IgnoreCase))
+					foreach (Match match in Regex.Matches(html, "[sS]+", RegexOptions.IgnoreCase))
 					{
-						Match match4 = (Match)obj4;
 						num++;
 					}
 					ArrayClass.WebPage[i, 5] = num.ToString();
 				}
-				if (@string.IndexOf("<td ") > -1)
+				if (html.IndexOf("<td ") > -1)
 				{
 					int num2 = 0;
 					int num3 = 0;
-					foreach (object obj5 in Regex.Matches(@string, "(http:(.*?))(...</A</FONT>|...</A>)", RegexOptions.IgnoreCase))
+					foreach (Match match in Regex.Matches(html, "(http:(.*?))(...</A</FONT>|...</A>)", RegexOptions.IgnoreCase))
 					{
-						Match match5 = (Match)obj5;
-						string text = match5.Groups[1].Value.Replace("<span class=\\\"j_invalid_highlight\\\">", "").Replace("</span>", "");
-						if (text.IndexOf("360.") > -1)
+						string link = match.Groups[1].Value.Replace("<span class=\\\"j_invalid_highlight\\\">", "").Replace("</span>", "");
+						if (link.IndexOf("360.") > -1)
 						{
-							if (num3 < 10 && text.IndexOf(".htm") > -1)
+							if (num3 < 10 && link.IndexOf(".htm") > -1)
 							{
 								num2++;
 							}
-							else if (text.Length == text.IndexOf(".com") + 1)
+							else if (link.Length == link.IndexOf(".com") + 1)
 							{
 								num2++;
 							}
@@ -104,13 +98,13 @@ namespace SEOTool
 					ArrayClass.WebPage[i, 11] = num2.ToString();
 					if (num2 != 0 && ArrayClass.WebPage[i, 10] != "0,0,0")
 					{
-						// Example: column 10 "12345" gives evolution 4 and num2 3, so 4*0.3 +
-						// 3*0.07 = 1.41, which rounds to 1. A non-numeric column 10 makes
+						// Example: column 10 "12345" gives an order of magnitude of 4 and num2 3, so
+						// 4*0.3 + 3*0.07 = 1.41, which rounds to 1. A non-numeric column 10 makes
 						// int.Parse throw into the catch.
-						ArrayClass.WebPage[i, 12] = Convert.ToInt32((double)this.evolution(ArrayClass.WebPage[i, 10]) * 0.3 + (double)num2 * 0.07).ToString();
+						ArrayClass.WebPage[i, 12] = Convert.ToInt32(this.OrderOfMagnitude(ArrayClass.WebPage[i, 10]) * 0.3 + num2 * 0.07).ToString();
 					}
 				}
-				result = text2;
+				result = searchUrl;
 			}
 			catch
 			{
@@ -163,7 +157,7 @@ namespace SEOTool
 		/// is not an integer throws.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public int evolution(string instring)
+		public int OrderOfMagnitude(string instring)
 		{
 			int result = int.Parse(instring);
 			int num = 0;
@@ -217,15 +211,15 @@ namespace SEOTool
 					// With "&&" the keyword passes if it contains at least one listed part.
 					if (ArrayClass.MustHave.IndexOf("&&") > -1)
 					{
-						bool flag = false;
-						foreach (string value in Regex.Split(ArrayClass.MustHave, "&&", RegexOptions.IgnoreCase))
+						bool anyFound = false;
+						foreach (string part in Regex.Split(ArrayClass.MustHave, "&&", RegexOptions.IgnoreCase))
 						{
-							if (addkeyword.IndexOf(value) > -1)
+							if (addkeyword.IndexOf(part) > -1)
 							{
-								flag = true;
+								anyFound = true;
 							}
 						}
-						if (!flag)
+						if (!anyFound)
 						{
 							ArrayClass.IsLock = false;
 							return;
@@ -233,15 +227,15 @@ namespace SEOTool
 					}
 					if (ArrayClass.MustHave.IndexOf("||") > -1)
 					{
-						bool flag = true;
-						foreach (string value2 in Regex.Split(ArrayClass.MustHave, "\\|\\|", RegexOptions.IgnoreCase))
+						bool allFound = true;
+						foreach (string part in Regex.Split(ArrayClass.MustHave, "\\|\\|", RegexOptions.IgnoreCase))
 						{
-							if (addkeyword.IndexOf(value2) < 0)
+							if (addkeyword.IndexOf(part) < 0)
 							{
-								flag = false;
+								allFound = false;
 							}
 						}
-						if (!flag)
+						if (!allFound)
 						{
 							ArrayClass.IsLock = false;
 							return;
@@ -260,17 +254,17 @@ namespace SEOTool
 				}
 				else
 				{
-					int num;
-					// Only used rows (column 0 "1") count as duplicates. num reaches 10000 only
+					int row;
+					// Only used rows (column 0 "1") count as duplicates. row reaches 10000 only
 					// when none match.
-					for (num = 0; num < 10000; num++)
+					for (row = 0; row < 10000; row++)
 					{
-						if (addkeyword == ArrayClass.WebPage[num, 2] && ArrayClass.WebPage[num, 0] == "1")
+						if (addkeyword == ArrayClass.WebPage[row, 2] && ArrayClass.WebPage[row, 0] == "1")
 						{
 							break;
 						}
 					}
-					if (num == 10000)
+					if (row == 10000)
 					{
 						// The first row marked "0" is taken. If all 10000 rows are used, the
 						// keyword is dropped.
@@ -300,31 +294,30 @@ namespace SEOTool
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SosoIndex(string keyword)
 		{
-			string @string = this.GetString("http://news.soso.com/newssearch.q?w=" + this.UrlEncode(keyword));
-			if (@string.IndexOf("zoom:1;float:right") > 0)
+			string html = this.GetString("http://news.soso.com/newssearch.q?w=" + this.UrlEncode(keyword));
+			if (html.IndexOf("zoom:1;float:right") > 0)
 			{
-				MatchCollection matchCollection = Regex.Matches(@string, "([0-9]{2,100})个资料", RegexOptions.IgnoreCase);
-				int num = 1;
-				foreach (object obj in matchCollection)
+				MatchCollection matchCollection = Regex.Matches(html, "([0-9]{2,100})个资料", RegexOptions.IgnoreCase);
+				int position = 1;
+				foreach (Match match in matchCollection)
 				{
-					Match match = (Match)obj;
-					// num is 1-based, so with 10 matches, numbers 4 to 10 (the last seven) are
-					// summed. Sosoweekday is never reset here, so repeated calls accumulate.
-					if (num > matchCollection.Count - 7)
+					// position is 1-based, so with 10 matches, numbers 4 to 10 (the last seven) are
+					// summed. Sosoweekindex is never reset here, so repeated calls accumulate.
+					if (position > matchCollection.Count - 7)
 					{
-						this.Sosoweekday += int.Parse(match.Groups[1].Value);
+						this.Sosoweekindex += int.Parse(match.Groups[1].Value);
 					}
-					if (num == matchCollection.Count)
+					if (position == matchCollection.Count)
 					{
 						this.Sosodayindex = int.Parse(match.Groups[1].Value);
 					}
-					num++;
+					position++;
 				}
 			}
 		}
 
 		public int Sosodayindex;
 
-		public int Sosoweekday;
+		public int Sosoweekindex;
 	}
 }

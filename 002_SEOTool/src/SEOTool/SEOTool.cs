@@ -106,7 +106,7 @@ namespace SEOTool
 		{
 			CollectThread soso = new CollectThread();
 			soso.SosoIndex(this.keywordBox.Text);
-			this.outputBox.Text = "Soso day index: " + soso.Sosodayindex + ", week: " + soso.Sosoweekday;
+			this.outputBox.Text = "Soso day index: " + soso.Sosodayindex + ", week: " + soso.Sosoweekindex;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
