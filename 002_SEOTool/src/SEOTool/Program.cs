@@ -1,8 +1,6 @@
 using System;
-using System.Management;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using DevComponents.DotNetBar;
 
 namespace SEOTool
 {

@@ -2,7 +2,6 @@ using System;
 using System.Net;
 using System.Runtime.CompilerServices;
 using System.Text;
-using SEOTool;
 
 namespace SEOTool
 {
