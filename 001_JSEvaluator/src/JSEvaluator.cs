@@ -29,30 +29,29 @@ namespace JSEvaluator {
         }
         [NonSerialized()]
         private Microsoft.JScript.Vsa.VsaEngine _engine;
-        public virtual object DecodeString(String iadsafa, String adsf) {
+        public virtual object DecodeString(String text, String key) {
             ((INeedEngine)this).GetEngine();
             if (EvaluatorGlobalScope.TrimPattern == null) {
-                EvaluatorGlobalScope.TrimPattern = (RegExpObject)((INeedEngine)this).GetEngine().GetOriginalRegExpConstructor().Construct("(^[,]+|[,]+$)", false, true, false);
+                EvaluatorGlobalScope.TrimPattern = ((INeedEngine)this).GetEngine().GetOriginalRegExpConstructor().Construct("(^[,]+|[,]+$)", false, true, false);
             }
             ((INeedEngine)this).GetEngine();
             if (EvaluatorGlobalScope.SplitPattern == null) {
-                EvaluatorGlobalScope.SplitPattern = (RegExpObject)((INeedEngine)this).GetEngine().GetOriginalRegExpConstructor().Construct("[,]|[��]", false, false, false);
+                EvaluatorGlobalScope.SplitPattern = ((INeedEngine)this).GetEngine().GetOriginalRegExpConstructor().Construct("[,]|[��]", false, false, false);
             }
             String retdata;
             ArrayObject data;
-            Object kuan;
+            Object keyCodes;
             Double i;
-            Object url;
+            Object tail;
             Object rets;
-            Object foo;
+            Object decoded;
             Object tmp;
             Object num;
             Object rt;
-            Object g;
-            LateBinding jo = new LateBinding("toString");
-            Plus ho = new Plus();
-            BitwiseBinary so = new BitwiseBinary(51);
-            Plus toIntA = new Plus();
+            LateBinding toStringCall = new LateBinding("toString");
+            Plus keyCodesPlus = new Plus();
+            BitwiseBinary tailXor = new BitwiseBinary(51);
+            Plus tailPlus = new Plus();
           
             LateBinding to2Byte_F_1 = new LateBinding("length");
             NumericBinary to2Byte_F_2 = new NumericBinary(66);
@@ -62,40 +61,39 @@ namespace JSEvaluator {
             
             retdata = "dd";
             retdata = (StringPrototype.replace(retdata, EvaluatorGlobalScope.TrimPattern, ""));
-            data = (ArrayObject)StringPrototype.split(retdata, ((INeedEngine)this).GetEngine(), EvaluatorGlobalScope.SplitPattern, Missing.Value);
-            iadsafa = (GlobalObject.escape(iadsafa));
-            kuan = "";
+            data = StringPrototype.split(retdata, ((INeedEngine)this).GetEngine(), EvaluatorGlobalScope.SplitPattern, Missing.Value);
+            text = (GlobalObject.escape(text));
+            keyCodes = "";
 
             i = 0;
-            while ((i) < adsf.Length) {
-                jo.obj = Microsoft.JScript.Convert.ToObject(StringPrototype.charCodeAt(adsf, i), ((INeedEngine)this).GetEngine());
-                kuan=ho.EvaluatePlus(kuan,((LateBinding)jo).Call(new object[0], false, false, ((INeedEngine)this).GetEngine()));
+            while ((i) < key.Length) {
+                toStringCall.obj = Microsoft.JScript.Convert.ToObject(StringPrototype.charCodeAt(key, i), ((INeedEngine)this).GetEngine());
+                keyCodes=keyCodesPlus.EvaluatePlus(keyCodes,toStringCall.Call(new object[0], false, false, ((INeedEngine)this).GetEngine()));
                 i = (i + 1);
             }
-            url = StringPrototype.substr(iadsafa,((double)(iadsafa.Length)-13),(iadsafa.Length));
-            rets = url;
-            url=so.EvaluateBitwiseBinary(url,99999999);
-            retdata = StringPrototype.substr(iadsafa,0,((double)(iadsafa.Length)-13));
-            iadsafa = retdata;
-            kuan = toIntA.EvaluatePlus(kuan, rets);
+            tail = StringPrototype.substr(text,(text.Length-13),(text.Length));
+            rets = tail;
+            tail=tailXor.EvaluateBitwiseBinary(tail,99999999);
+            retdata = StringPrototype.substr(text,0,(text.Length-13));
+            text = retdata;
+            keyCodes = tailPlus.EvaluatePlus(keyCodes, rets);
 
-            foo = "";
+            decoded = "";
 
-            for (i = 0; i < iadsafa.Length; i = i + 2) {
-                tmp = StringPrototype.substr((iadsafa), (i), 2);
+            for (i = 0; i < text.Length; i = i + 2) {
+                tmp = StringPrototype.substr((text), (i), 2);
                 tmp = GlobalObject.parseInt(tmp,16);
-                to2Byte_F_1.obj = Microsoft.JScript.Convert.ToObject(kuan, ((INeedEngine)this).GetEngine());
-                num=((NumericBinary)to2Byte_F_2).EvaluateNumericBinary((i / 2),((LateBinding)to2Byte_F_1).GetNonMissingValue());
-                to2Byte_F_3.obj = Microsoft.JScript.Convert.ToObject(kuan, ((INeedEngine)this).GetEngine());
-                rt=((LateBinding)to2Byte_F_3).Call(new object[]{(Object)(num),1}, false, false, ((INeedEngine)this).GetEngine());
+                to2Byte_F_1.obj = Microsoft.JScript.Convert.ToObject(keyCodes, ((INeedEngine)this).GetEngine());
+                num=to2Byte_F_2.EvaluateNumericBinary((i / 2),to2Byte_F_1.GetNonMissingValue());
+                to2Byte_F_3.obj = Microsoft.JScript.Convert.ToObject(keyCodes, ((INeedEngine)this).GetEngine());
+                rt=to2Byte_F_3.Call(new object[]{num,1}, false, false, ((INeedEngine)this).GetEngine());
 
-                tmp = ((BitwiseBinary)to2Byte_F_4).EvaluateBitwiseBinary(tmp,rt);
-                foo=(Plus.DoOp((Microsoft.JScript.Convert.ToString(foo, true)),StringConstructor.fromCharCode(new object[]{tmp})));
-                tmp = ((Plus)to2Byte_F_5).EvaluatePlus(tmp,data[new object[]{num}]);
+                tmp = to2Byte_F_4.EvaluateBitwiseBinary(tmp,rt);
+                decoded=(Plus.DoOp((Microsoft.JScript.Convert.ToString(decoded, true)),StringConstructor.fromCharCode(new object[]{tmp})));
+                tmp = to2Byte_F_5.EvaluatePlus(tmp,data[new object[]{num}]);
             }
 
-            g = GlobalObject.unescape(foo);
-            return g;
+            return GlobalObject.unescape(decoded);
         }
 
 	public JSEvaluator() {
